@@ -6,9 +6,6 @@ namespace MoreMountains.CorgiEngine
     {
         protected virtual void OnTriggerEnter2D(Collider2D collider)
         {
-            // Shown before any check, so an ad appears for every collider that enters, player or
-            // not.
-            Advertisements.Instance.ShowInterstitial(null);
             CharacterBehavior character = collider.GetComponent<CharacterBehavior>();
             if (character == null)
             {
@@ -22,6 +19,7 @@ namespace MoreMountains.CorgiEngine
             }
 
             // we kill the player
+            Advertisements.Instance.ShowInterstitial(null);
             LevelManager.Instance.KillPlayer();
         }
     }

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+namespace MoreMountains.CorgiEngine {
+
+	public class CharacterBehavior : MonoBehaviour { }
+}
