@@ -156,12 +156,11 @@ public class UIManager : MonoBehaviour {
 		int levelActive = PlayerPrefs.GetInt ("Level");
 
 		// Only clearing the highest unlocked level unlocks the next one. Replaying an earlier
-		// level unlocks nothing.
+		// level unlocks nothing, but the next level button still goes on to the next level.
 		if (currentLevel == levelActive) {
-			currentLevel += 1;
-			PlayerPrefs.SetInt ("Level", currentLevel);
-			PlayerPrefs.SetInt ("CurrentLevel", currentLevel);
+			PlayerPrefs.SetInt ("Level", currentLevel + 1);
 		}
+		PlayerPrefs.SetInt ("CurrentLevel", currentLevel + 1);
 		PlayerPrefs.SetInt ("Coin", GameManager._gotCoin);
 
 		coinResultValue.text = GameManager._gotCoin.ToString();
@@ -171,7 +170,12 @@ public class UIManager : MonoBehaviour {
 	public void Retrieve(){
 
 		AudioManager.Instance.mainMusic.mute = false;
-		GameManager._heart++;
+		// After running out of time, the paid retry starts the countdown again.
+		if (GameManager.isGameOver) {
+			currentTimer = timeMax;
+			GameManager.isGameOver = false;
+		}
+		GameManager._heart = Mathf.Min (GameManager._heart + 1, heart.Length);
 		SetHeart(GameManager._heart);
 		GameManager._gotCoin -= coinToRetrieve;
 		Time.timeScale = 1;

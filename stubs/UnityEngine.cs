@@ -116,6 +116,9 @@ namespace UnityEngine {
 		public static int CeilToInt (float f) {
 			return (int) Math.Ceiling (f);
 		}
+		public static int Min (int a, int b) {
+			return Math.Min (a, b);
+		}
 	}
 
 	public static class Debug {

@@ -68,6 +68,13 @@ public class GameTests {
 		Assert.True (AudioManager.Instance.mainMusic.mute);
 		Assert.True (AudioManager.Instance.outOfTime.isPlaying);
 		Assert.EndsWith ("Mask GameOver Stars=", Program.Play ("wait 1"));
+		PlayerPrefs.SetInt ("Coin", 15);
+		Program.LoadGame ();
+		Program.Play ("wait 60");
+		Program.Play ("wait 1");
+		Assert.EndsWith ("Timer=60 Coins=5 CoinResult= Heart1 Heart2 Heart3 Stars=", Program.Play ("UI Retrieve"));
+		Program.Play ("wait 60");
+		Assert.EndsWith ("Mask GameOver Stars=", Program.Play ("wait 1"));
 	}
 
 	[Fact]
@@ -93,7 +100,7 @@ public class GameTests {
 		Program.Play ("UI Replay");
 		Program.Play ("UI LevelClear");
 		Program.Play ("wait 1");
-		Assert.Equal (1, PlayerPrefs.GetInt ("CurrentLevel"));
+		Assert.Equal (2, PlayerPrefs.GetInt ("CurrentLevel"));
 		Assert.Equal (3, PlayerPrefs.GetInt ("Level"));
 	}
 
